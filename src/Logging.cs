@@ -80,10 +80,12 @@ namespace Logging
 
         public static void InitializeLoggerWithOverride(ILog log) {
             logger = log;
-            // If the override does not also implement IContextLogger, contextLogger keeps its
-            // previous value, which may still be null.
+            // An override that is not an IContextLogger gets the context calls through
+            // IContextLoggerImpl, message only; null leaves contextLogger as it was.
             if(log is IContextLogger contextLog)
                 contextLogger = contextLog;
+            else if(log != null)
+                contextLogger = new IContextLoggerImpl(log);
         }
 
         /// This helps to denote special logging for AI
@@ -110,8 +112,7 @@ namespace Logging
         private static IContextLogger ContextLogger {
             get {
                 if(contextLogger == null) {
-                    // This replaces logger as well as contextLogger, even if logger was already
-                    // set.
+                    // contextLogger is only null before any logger is set.
                     InitializeLoggerWithOverride(new OverrideLogger());
                 }
                 return contextLogger;

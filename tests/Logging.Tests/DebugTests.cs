@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 
+using log4net;
+using log4net.Appender;
+using log4net.Config;
 using Xunit;
 
 using Debug = Logging.Debug;
@@ -67,6 +71,17 @@ public partial class DebugTests {
             Debug.LogException(new Exception("b"), context);
         });
         Assert.Equal("WARN e 1 2 a\nFATAL e 1 2 System.Exception: b\n", output);
+    }
+
+    [Fact]
+    public void AnOverrideTakesPlainAndContextCalls() {
+        MemoryAppender memory = new MemoryAppender();
+        BasicConfigurator.Configure(LogManager.CreateRepository("caller"), memory);
+        Debug.InitializeLoggerWithOverride(LogManager.GetLogger("caller", "caller"));
+        Debug.Log("a");
+        Debug.Log("b", context);
+        Debug.Log("c");
+        Assert.Equal(new[] { "a", "b", "c" }, memory.GetEvents().Select(e => e.RenderedMessage));
     }
 
     [Fact]
