@@ -40,8 +40,8 @@ public class IContextLoggerImpl : IContextLogger {
         logger.Error(message);
     }
 
-    public void Fatal(Exception message, object context) {
-        logger.Fatal(message);
+    public void Fatal(Exception exception, object context) {
+        logger.Fatal(exception);
     }
 }
 
